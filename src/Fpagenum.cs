@@ -527,9 +527,9 @@ namespace PDFConvert.bllConvert
                     {
                         try
                         {
-                            // The out-of-order message is shown at the first descending pair. Any
-                            // exception here is swallowed, and the check is then skipped.
-                            if (Convert.ToInt32(orderNumber[i + 1]) < Convert.ToInt32(orderNumber[i]))
+                            // The out-of-order message is shown at the first descending pair. A
+                            // number too large for Int32 throws, and the check is then skipped.
+                            if (Convert.ToInt32(orderNumber[i + 1].Value) < Convert.ToInt32(orderNumber[i].Value))
                             {
                                 MessageBox.Show(GetINI.Language_Load(useLanguage, frmName, "MSG_23") + "\r\n\r\n" + accessibleName, msgTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                                 return false;
