@@ -106,6 +106,7 @@ namespace PDFConvert.bllConvert
                 p.StartInfo.CreateNoWindow = true;
 
                 p.Start();   //启动程序
+                p.BeginErrorReadLine();      //读走错误输出，免得管道写满后命令卡住
                 p.StandardInput.WriteLine(dosCommand + "&exit");
                 p.StandardInput.AutoFlush = true;        //向cmd窗口写入命令
                 p.StandardOutput.ReadToEnd();      //获取cmd窗口的输出信息
@@ -136,6 +137,7 @@ namespace PDFConvert.bllConvert
                 p.Start();   //启动程序
                 p.StandardOutput.ReadToEnd();      //获取输出信息
                 p.WaitForExit();
+                p.Close();
                 return "success";
             }
             catch

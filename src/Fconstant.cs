@@ -696,7 +696,7 @@ namespace PDFConvert.bllConvert
             {
                 // Passing -1 for both sizes asks Windows to remove as many pages as possible from
                 // this process's working set. This is limited to the NT platform.
-                SetProcessWorkingSetSize(Process.GetCurrentProcess().Handle, -1, -1);
+                SetProcessWorkingSetSize(Process.GetCurrentProcess().Handle, new IntPtr(-1), new IntPtr(-1));
             }
         }
         /// <summary>
@@ -707,7 +707,7 @@ namespace PDFConvert.bllConvert
         /// <param name="maximumWorkingSetSize"></param>
         /// <returns></returns>
         [DllImport("kernel32.dll", SetLastError = true)]
-        private static extern int SetProcessWorkingSetSize(IntPtr process, int minimumWorkingSetSize, int maximumWorkingSetSize);
+        private static extern int SetProcessWorkingSetSize(IntPtr process, IntPtr minimumWorkingSetSize, IntPtr maximumWorkingSetSize);
         /// <summary>
         /// A missing file counts as not in use. Otherwise the file is opened for read and write
         /// with FileShare.None, and any failure to open is reported as in use, including failures

@@ -46,7 +46,7 @@ namespace PDFConvert.bllConvert
                     //如果是一个页数
                     if (!pageArr[i].Contains("-") && int.TryParse(pageArr[i].Trim(), out page))
                     {
-                        if (count == -1 || page <= count)
+                        if (page > 0 && (count == -1 || page <= count))
                         {
                             pagenumArr.Add(page);
                         }
@@ -232,7 +232,7 @@ namespace PDFConvert.bllConvert
                         {
                             // Drops the old "-end" suffix and appends the new end, e.g. "1-2" plus
                             // "3" becomes "1-3".
-                            str = string.Format("{0}-{1}", str.Replace("-" + int_tmp, ""), int_last);
+                            str = string.Format("{0}-{1}", Regex.Replace(str, "-" + int_tmp + "$", ""), int_last);
                         }
                         else
                         {
@@ -243,7 +243,7 @@ namespace PDFConvert.bllConvert
                     {
                         if (int_last > startInt) 
                         { 
-                            str = string.Format("{0}-{1}", str.Replace("-" + int_tmp, ""), int_last); 
+                            str = string.Format("{0}-{1}", Regex.Replace(str, "-" + int_tmp + "$", ""), int_last); 
                         }
                     }
                 }
@@ -287,9 +287,13 @@ namespace PDFConvert.bllConvert
                 string[] arrStr = sOld.Split(',');
                 for (int i = 0; i < arrStr.Length; i++)
                 {
-                    // A part that is only "-" after zero stripping becomes "1-", so an open start
-                    // means page 1.
-                    intString += "," + (arrStr[i].TrimStart('0') == "-" ? "1-" : arrStr[i].TrimStart('0'));
+                    // A part that zero stripping leaves empty (page 0) is dropped, and one that it
+                    // leaves starting with "-" starts at page 1, so "0-5" becomes "1-5".
+                    string part = arrStr[i].TrimStart('0');
+                    if (part.Length > 0)
+                    {
+                        intString += "," + (part.StartsWith("-") ? "1" + part : part);
+                    }
                 }
                 sOld = intString.TrimStart(',');
             }
@@ -299,7 +303,11 @@ namespace PDFConvert.bllConvert
                 intString = string.Empty;
                 for (int i = 0; i < arrStr.Length; i++)
                 {
-                    intString += ";" + (arrStr[i].TrimStart('0') == "-" ? "1-" : arrStr[i].TrimStart('0'));
+                    string part = arrStr[i].TrimStart('0').TrimStart(',');
+                    if (part.Length > 0)
+                    {
+                        intString += ";" + (part.StartsWith("-") ? "1" + part : part);
+                    }
                 }
                 sOld = intString.TrimStart(';');
             }
@@ -517,7 +525,9 @@ namespace PDFConvert.bllConvert
                     }
                     catch
                     {
+                        // A number too large for Int32 is out of range too.
                         orderInt = 0;
+                        strInfo += ", " + orderNumber[i].Value;
                     }
                     if (orderInt > pageCount || orderInt > 32768)
                     {

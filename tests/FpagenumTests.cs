@@ -27,6 +27,8 @@ namespace PDFConvert.Tests
             Assert.Equal("1,3-5", Fpagenum.strRemoveTrim("１，３－５"));
             Assert.Equal("2,5;9", Fpagenum.strRemoveTrim(" 5,,2 ; 9"));
             Assert.Equal("2,5,9", Fpagenum.strRemoveTrim("5,2;9", false));
+            // A zero page is dropped, and a range from zero starts at page 1.
+            Assert.Equal("1-5,7", Fpagenum.strRemoveTrim("7,0,0-5"));
             Assert.Equal("1-3,5", Fpagenum.strMergeNum("3,1,2,5"));
             Assert.Equal("1-6", Fpagenum.strMergeNum("4-6,1-3"));
             Assert.True(Fpagenum.VerifyNumber("1,3-5;7", true));
