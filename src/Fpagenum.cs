@@ -462,7 +462,7 @@ namespace PDFConvert.bllConvert
                     try
                     {
                         Aspose.Slides.Presentation pptDoc = new Aspose.Slides.Presentation(file);
-                        iNum = ((System.Collections.ICollection)pptDoc.Slides).Count;
+                        iNum = pptDoc.Slides.Count;
                     }
                     catch { }
                 }
