@@ -77,8 +77,8 @@ namespace PDFConvert.bllConvert
             {
                 if (!File.Exists("C:\\Calibre2\\ebook-convert.exe"))
                 {
-                    string rsg = GetINI.Language_Load(iniLanguage, "Convert.cs", "MSG_01");
-                    MessageBox.Show(GetINI.Language_Load(iniLanguage, "Convert.cs", "MSG_17"), rsg, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    string msgTitle = GetINI.Language_Load(iniLanguage, "Convert.cs", "MSG_01");
+                    MessageBox.Show(GetINI.Language_Load(iniLanguage, "Convert.cs", "MSG_17"), msgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return false;
                 }
                 return true;

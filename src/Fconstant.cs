@@ -555,76 +555,76 @@ namespace PDFConvert.bllConvert
 				""
 			};
 			// This lookup must return at least ten entries, or the indexing below throws.
-			string[] array = GetINI.Language_Load(applang, frmName, keySts);
+			string[] taskWords = GetINI.Language_Load(applang, frmName, keySts);
 			string result = "";
 			switch (format)
 			{
 			case Fconstant.FORMAT.File2WORD:
-				result = array[0] + " Word";
+				result = taskWords[0] + " Word";
 				break;
 			case Fconstant.FORMAT.File2EXCEL:
-				result = array[0] + " EXCEL";
+				result = taskWords[0] + " EXCEL";
 				break;
 			case Fconstant.FORMAT.File2PPT:
-				result = array[0] + " PPT";
+				result = taskWords[0] + " PPT";
 				break;
 			case Fconstant.FORMAT.File2HTML:
-				result = array[0] + " HTML";
+				result = taskWords[0] + " HTML";
 				break;
 			case Fconstant.FORMAT.IMG2PDF:
 				// The IMG2PDF name puts entry 2 before entry 1, e.g. "<2><1> PDF", with no space
 				// between the two localized words.
-				result = string.Format("{0}{1} PDF", array[2], array[1]);
+				result = string.Format("{0}{1} PDF", taskWords[2], taskWords[1]);
 				break;
 			case Fconstant.FORMAT.File2TXT:
-				result = array[0] + " TXT";
+				result = taskWords[0] + " TXT";
 				break;
 			case Fconstant.FORMAT.File2IMG:
-				result = array[0] + array[2];
+				result = taskWords[0] + taskWords[2];
 				break;
 			case Fconstant.FORMAT.DOC2PDF:
-				result = string.Format("Word {0} PDF", array[1]);
+				result = string.Format("Word {0} PDF", taskWords[1]);
 				break;
 			case Fconstant.FORMAT.PPT2PDF:
-				result = string.Format("PPT {0} PDF", array[1]);
+				result = string.Format("PPT {0} PDF", taskWords[1]);
 				break;
 			case Fconstant.FORMAT.PDFSplit:
 				// These PDF tool names end with a trailing space.
-				result = string.Format("PDF {0} ", array[5]);
+				result = string.Format("PDF {0} ", taskWords[5]);
 				break;
 			case Fconstant.FORMAT.PDFDecode:
-				result = string.Format("PDF {0} ", array[8]);
+				result = string.Format("PDF {0} ", taskWords[8]);
 				break;
 			case Fconstant.FORMAT.PDFMerge:
-				result = array[3];
+				result = taskWords[3];
 				break;
 			case Fconstant.FORMAT.PDFCompress:
-				result = string.Format("PDF {0} ", array[6]);
+				result = string.Format("PDF {0} ", taskWords[6]);
 				break;
 			case Fconstant.FORMAT.Excel2PDF:
-				result = string.Format("Excel {0} PDF", array[1]);
+				result = string.Format("Excel {0} PDF", taskWords[1]);
 				break;
 			case Fconstant.FORMAT.PDFGetImg:
-				result = string.Format("PDF {0} ", array[7]);
+				result = string.Format("PDF {0} ", taskWords[7]);
 				break;
 			case Fconstant.FORMAT.EBOOKpdf:
-				result = array[4] + " PDF";
+				result = taskWords[4] + " PDF";
 				break;
 			case Fconstant.FORMAT.EBOOKword:
-				result = array[4] + " WORD";
+				result = taskWords[4] + " WORD";
 				break;
 			case Fconstant.FORMAT.EBOOKtxt:
-				result = array[4] + " TXT";
+				result = taskWords[4] + " TXT";
 				break;
 			case Fconstant.FORMAT.EBOOKmobi:
-				result = array[4] + " MOBI";
+				result = taskWords[4] + " MOBI";
 				break;
 			case Fconstant.FORMAT.EBOOKepub:
-				result = array[4] + " EPUB";
+				result = taskWords[4] + " EPUB";
 				break;
 			case Fconstant.FORMAT.Caj2Word:
             case Fconstant.FORMAT.Caj2PDF:
-				result = "CAJ " + array[9];
+				result = "CAJ " + taskWords[9];
 				break;
 			}
 			// Formats with no case here, such as Cad2PDF, return an empty string.

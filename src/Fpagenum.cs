@@ -575,17 +575,17 @@ namespace PDFConvert.bllConvert
         {
             if (pageRange.Contains(",") || pageRange.Contains(";"))
             {
-                myReverserClass myData = new myReverserClass();
+                myReverserClass pageComparer = new myReverserClass();
                 string[] numbers = pageRange.Split(';');
                 for (int index = 0; index < numbers.Length; index++)
                 {
                     string[] tmp = numbers[index].Split(',');
-                    Array.Sort(tmp, myData);
+                    Array.Sort(tmp, pageComparer);
                     numbers[index] = string.Join(",", tmp);
                 }
                 try
                 {
-                    Array.Sort(numbers, myData);
+                    Array.Sort(numbers, pageComparer);
                 }
                 catch{}
                 return string.Join(";", numbers);
